@@ -103,7 +103,7 @@ namespace Miredex.DataSvr
             return "";
         }
 
-        public int Fill(string strSql,out DataTable dt)
+        public int Fill(string strSql,ref DataTable dt)
         {
             dt = new DataTable();
             string[][] m_strResultTable;
