@@ -281,7 +281,7 @@ namespace ImportStream
                 listBoxStream.Items.Add(treeViewClass.SelectedNode.Text);
             
             //从树中删除
-            treeViewClass.Nodes.Remove(treeViewClass.SelectedNode);
+            treeViewClass.SelectedNode.Remove();
             treeViewClass.SelectedNode.Expand();
         }
         public void OnLeft()
