@@ -1,7 +1,9 @@
 /* Stand-in for the native RTMP client SDK (RtmpSDK.dll), built as libRtmpSDK.so: it talks to the
    media-server stand-in (stubs/MediaServer) in their own format, one request or reply a line,
    fields split by tabs. Only the exports that the code calls. */
+#include <errno.h>
 #include <netdb.h>
+#include <poll.h>
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
@@ -37,7 +39,11 @@ static int send_line(ConnInfo *c, const char *verb, char **fields, int n)
     for (int i = 0; i < n; i++)
         p += sprintf(p, "\t%s", fields[i]);
     *p++ = '\n';
-    int ok = c->fd >= 0 && send(c->fd, line, p - line, MSG_NOSIGNAL) == p - line;
+    ssize_t k = -1;
+    if (c->fd >= 0)
+        while ((k = send(c->fd, line, p - line, MSG_NOSIGNAL)) < 0 && errno == EINTR)
+            ;
+    int ok = k == p - line;
     free(line);
     return ok ? 0 : -1;
 }
@@ -45,8 +51,12 @@ static int send_line(ConnInfo *c, const char *verb, char **fields, int n)
 static int read_line(ConnInfo *c, char *buf, int len)
 {
     int n = 0;
+    ssize_t k;
     char ch;
-    while (recv(c->fd, &ch, 1, 0) == 1) {
+    /* Mono's signals to its threads interrupt a call with a timeout */
+    while ((k = recv(c->fd, &ch, 1, 0)) == 1 || (k < 0 && errno == EINTR)) {
+        if (k < 0)
+            continue;
         if (ch == '\n') {
             buf[n] = 0;
             return n;
@@ -56,6 +66,19 @@ static int read_line(ConnInfo *c, char *buf, int len)
     }
     buf[0] = 0;
     return -1;
+}
+
+/* connect's result, or where it was interrupted, what the connection came to */
+static int connected(int fd, int rc)
+{
+    struct pollfd p = { fd, POLLOUT, 0 };
+    int err = 0;
+    socklen_t len = sizeof err;
+    if (rc == 0 || errno != EINTR)
+        return rc == 0;
+    while ((rc = poll(&p, 1, 3000)) < 0 && errno == EINTR)
+        ;
+    return rc == 1 && getsockopt(fd, SOL_SOCKET, SO_ERROR, &err, &len) == 0 && err == 0;
 }
 
 /* url: rtmp://host[:port]/app[/instance]; login: NULL, or user and password for the admin service */
@@ -72,7 +95,7 @@ static int open_conn(ConnInfo *c, const char *url, const char *user, const char 
     struct timeval tv = { 3, 0 };
     setsockopt(c->fd, SOL_SOCKET, SO_RCVTIMEO, &tv, sizeof tv);
     setsockopt(c->fd, SOL_SOCKET, SO_SNDTIMEO, &tv, sizeof tv);
-    int ok = connect(c->fd, ai->ai_addr, ai->ai_addrlen) == 0;
+    int ok = connected(c->fd, connect(c->fd, ai->ai_addr, ai->ai_addrlen));
     freeaddrinfo(ai);
     char *login[] = { app, (char *)user, (char *)pswd };
     if (ok)
