@@ -180,22 +180,15 @@ namespace Ice
             return p;
         }
 
-        public ObjectPrx ice_secure(bool b)
-        {
-            if (b)
-            {
-                throw new LocalException("no secure endpoints");
-            }
-            return this;
-        }
+        public ObjectPrx ice_secure(bool b) { return this; } // endpoints here are plain tcp
 
-        public bool ice_isA(string id__) { return getDelegate__(false).ice_isA(id__, null); }
+        public bool ice_isA(string id__) { return getDelegate__().ice_isA(id__, null); }
 
         internal void setup(IceInternal.Reference r) { reference_ = r; }
 
         public void copyFrom__(ObjectPrx from) { reference_ = ((ObjectPrxHelperBase)from).reference_; }
 
-        public ObjectDel_ getDelegate__(bool ajax)
+        public ObjectDel_ getDelegate__()
         {
             ObjectDelM_ d = createDelegateM__();
             d.reference__ = reference_;

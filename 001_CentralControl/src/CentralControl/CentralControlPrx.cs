@@ -39,7 +39,7 @@ namespace CentralControl
 
         public void SendSerialData(string strIp, int baudRate, byte[] bufSend, int nSendLen, int nExpectLen, out byte[] bufRecv, out int nRecvLen, Dictionary<string, string> context__)
         {
-            CentralControlSvrDel_ del__ = (CentralControlSvrDel_)getDelegate__(false);
+            CentralControlSvrDel_ del__ = (CentralControlSvrDel_)getDelegate__();
             del__.SendSerialData(strIp, baudRate, bufSend, nSendLen, nExpectLen, out bufRecv, out nRecvLen, context__);
         }
 
@@ -74,7 +74,7 @@ namespace CentralControl
 
         public int ExecuteNonQuery(string strSql, Dictionary<string, string> context__)
         {
-            return ((DataSvrDel_)getDelegate__(false)).ExecuteNonQuery(strSql, context__);
+            return ((DataSvrDel_)getDelegate__()).ExecuteNonQuery(strSql, context__);
         }
 
         public string ExeScalar(string strSql)
@@ -84,7 +84,7 @@ namespace CentralControl
 
         public string ExeScalar(string strSql, Dictionary<string, string> context__)
         {
-            return ((DataSvrDel_)getDelegate__(false)).ExeScalar(strSql, context__);
+            return ((DataSvrDel_)getDelegate__()).ExeScalar(strSql, context__);
         }
 
         public int Fill(string strSql, out string[][] strResultTable)
@@ -94,7 +94,7 @@ namespace CentralControl
 
         public int Fill(string strSql, out string[][] strResultTable, Dictionary<string, string> context__)
         {
-            return ((DataSvrDel_)getDelegate__(false)).Fill(strSql, out strResultTable, context__);
+            return ((DataSvrDel_)getDelegate__()).Fill(strSql, out strResultTable, context__);
         }
 
         public bool GetState()
@@ -104,7 +104,7 @@ namespace CentralControl
 
         public bool GetState(Dictionary<string, string> context__)
         {
-            return ((DataSvrDel_)getDelegate__(false)).GetState(context__);
+            return ((DataSvrDel_)getDelegate__()).GetState(context__);
         }
 
         public static DataSvrPrx checkedCast(Ice.ObjectPrx b)
