@@ -108,6 +108,9 @@ namespace ImportStream.Tests
             Assert.Equal(new[] { "101|2|1", "102|0|0", "201|1|1" }, Get<DataGridView>("dataGridClassState").Rows.Cast<DataGridViewRow>()
                 .Where(r => !r.IsNewRow).Select(r => r.Cells[0].Value + "|" + r.Cells[3].Value + "|" + r.Cells[4].Value));
             Assert.Equal(new[] { "spare1", "spare2" }, Listed());
+            Get<DataGridView>("dataGridClassState").AllowUserToAddRows = false; // Windows shows no new-row placeholder in a read-only grid
+            Click("btnFresh");
+            Assert.Equal("201|1", Get<DataGridView>("dataGridClassState").Rows[2].Cells[0].Value + "|" + Get<DataGridView>("dataGridClassState").Rows[2].Cells[4].Value);
         }
 
         [Fact]
@@ -225,6 +228,9 @@ namespace ImportStream.Tests
             Assert.False(Node("一号教学楼101").IsExpanded);
             Select("一号教学楼102");
             Assert.Equal("102", grid.CurrentRow.Cells[0].Value);
+            grid.AllowUserToAddRows = false;
+            Select("二号教学楼201");
+            Assert.Equal("201", grid.CurrentRow.Cells[0].Value);
         }
 
         [Fact]
@@ -240,6 +246,7 @@ namespace ImportStream.Tests
             Select("cam101b");
             Click("btnPlay");
             Assert.Contains("cam101b", messages_.Single());
+            Assert.Equal("播放||False", Get<Button>("btnPlay").Text + "|" + Get<Label>("lbMsg").Text + "|" + Get<Panel>("player").Visible);
         }
 
         [Fact]

@@ -45,6 +45,7 @@ namespace ImportStream
                 MessageEx.ShowInfo(Properties.Resources.fmsFailed);
                 return false;
             }
+            RtmpSDK.RtmpSDK_ReleaseConnInfo(hConnInfo);
             //连接数据库
 
             if (!m_dataSvr.Open(txtServer.Text, DataSvr.DATASVR_WEB))
@@ -61,7 +62,8 @@ namespace ImportStream
             //连接数据库
             try
             {
-                InitDatabase();
+                if (!InitDatabase())
+                    return;
 
                 InitTreeClass();
                 InitDataGrid();
@@ -145,6 +147,7 @@ namespace ImportStream
             hConnInfo = RtmpSDK.RtmpSDK_CreateConnInfo();
             if (RtmpSDK.RtmpSDK_ConnectAdmin(hConnInfo, s, admin, password) == 0)
     		{
+    			RtmpSDK.RtmpSDK_ReleaseConnInfo(hConnInfo);
     			hConnInfo = IntPtr.Zero;
     		}
             return hConnInfo;
@@ -195,9 +198,9 @@ namespace ImportStream
                             {
                                 bFound = true;
                                 //刷新择选计数器
-                                for (int iRow = 0; iRow < dataGridClassState.Rows.Count-1; iRow++)
+                                for (int iRow = 0; iRow < dataGridClassState.Rows.Count; iRow++)
                                 {                                    
-                                    if (dataGridClassState.Rows[iRow].Cells[0].Value.ToString() == strClassID)
+                                    if (!dataGridClassState.Rows[iRow].IsNewRow && dataGridClassState.Rows[iRow].Cells[0].Value.ToString() == strClassID)
                                     {
                                         int nPublished = Convert.ToInt32(dataGridClassState.Rows[iRow].Cells[4].Value.ToString());
                                         nPublished++;
@@ -458,7 +461,7 @@ namespace ImportStream
             else
             {
                 //选中datGride对应的行
-                for (int i = 0; i < dataGridClassState.Rows.Count-1; i++)
+                for (int i = 0; i < dataGridClassState.Rows.Count; i++)
                 {
                     if (null == dataGridClassState.Rows[i])
                     {
@@ -588,6 +591,7 @@ namespace ImportStream
                     if (m_hConnInfo == IntPtr.Zero)
                     {
                         MessageEx.ShowInfo(Properties.Resources.fmsFailed);
+                        btnPlay.Text = "播放";
                         return;
                     }
                 }
@@ -598,6 +602,8 @@ namespace ImportStream
                 if (PlaySDK_Ex.PlaySDK_Play(m_hConnInfo, m_strSelectStreamName) == 0)
                 {
                     MessageEx.ShowInfo(PlaySDK_Ex.PlaySDK_GetLastError());
+                    btnPlay.Text = "播放";
+                    return;
                 }
  
 

@@ -37,7 +37,7 @@ namespace Miredex.DataSvr
                 m_ic = Ice.Util.initialize();
                 objectPrx = GetObjectPrx(strDataSvr);
                 m_dataSvrPrx = CentralControl.DataSvrPrxHelper.checkedCast(objectPrx);
-                return true;
+                return m_dataSvrPrx != null;
             }
             catch (System.Exception)
             {
@@ -50,10 +50,11 @@ namespace Miredex.DataSvr
         {
             try
             {
-                 if(m_dataSvrPrx != null)
+                 if(m_ic != null)
                  {
                      m_ic.shutdown();
                      m_ic.destroy();
+                     m_ic = null;
                      m_dataSvrPrx = null;
                  }
 
@@ -100,7 +101,7 @@ namespace Miredex.DataSvr
             {
 
             }
-            return "";
+            return null;
         }
 
         public int Fill(string strSql,ref DataTable dt)
