@@ -105,12 +105,13 @@ namespace ImportStream.Tests
             Assert.Contains("<add key=\"fmsIP\" value=\"localhost\" />", File.ReadAllText("ImportStream.exe.config"));
             Assert.Equal(new[] { "cam101", "cam101b" }, Streams("一号教学楼101"));
             Assert.Equal(new[] { 0, 0, 2, 2 }, new[] { "一号教学楼101", "cam101", "cam101b", "一号教学楼102" }.Select(n => Node(n).ImageIndex));
-            Assert.Equal(new[] { "101|2|1", "102|0|0", "201|1|1" }, Get<DataGridView>("dataGridClassState").Rows.Cast<DataGridViewRow>()
+            DataGridView grid = Get<DataGridView>("dataGridClassState");
+            Assert.Equal(new[] { "101|2|1", "102|0|0", "201|1|1" }, grid.Rows.Cast<DataGridViewRow>()
                 .Where(r => !r.IsNewRow).Select(r => r.Cells[0].Value + "|" + r.Cells[3].Value + "|" + r.Cells[4].Value));
             Assert.Equal(new[] { "spare1", "spare2" }, Listed());
-            Get<DataGridView>("dataGridClassState").AllowUserToAddRows = false; // Windows shows no new-row placeholder in a read-only grid
+            grid.AllowUserToAddRows = false; // Windows shows no new-row placeholder in a read-only grid
             Click("btnFresh");
-            Assert.Equal("201|1", Get<DataGridView>("dataGridClassState").Rows[2].Cells[0].Value + "|" + Get<DataGridView>("dataGridClassState").Rows[2].Cells[4].Value);
+            Assert.Equal("201|1", grid.Rows[2].Cells[0].Value + "|" + grid.Rows[2].Cells[4].Value);
         }
 
         [Fact]
