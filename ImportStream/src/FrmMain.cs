@@ -25,7 +25,7 @@ namespace ImportStream
 
             txtServer.Text =GetAppConfig("fmsIP");
 
-            Process[] pros = System.Diagnostics.Process.GetProcessesByName("ImportStream");
+            Process[] pros = Process.GetProcessesByName("ImportStream");
             if (pros.Length >1)
             {
                 this.Visible = false; 
@@ -72,7 +72,7 @@ namespace ImportStream
             }
             catch (Exception ex)
             {
-                MessageEx.ShowWarning(ex.Message);;
+                MessageEx.ShowWarning(ex.Message);
             }
 
         }
@@ -142,9 +142,8 @@ namespace ImportStream
             string admin = GetAppConfig("fmsAdmin");
             string password = GetAppConfig("fmsPswd");
             
-            IntPtr hConnInfo =IntPtr.Zero;
             string s = string.Format("rtmp://{0}:{1}/{2}/", FMSIP, Port, appName);
-            hConnInfo = RtmpSDK.RtmpSDK_CreateConnInfo();
+            IntPtr hConnInfo = RtmpSDK.RtmpSDK_CreateConnInfo();
             if (RtmpSDK.RtmpSDK_ConnectAdmin(hConnInfo, s, admin, password) == 0)
     		{
     			RtmpSDK.RtmpSDK_ReleaseConnInfo(hConnInfo);
@@ -158,8 +157,8 @@ namespace ImportStream
             listBoxStream.Items.Clear();
             m_listStreams.Clear();
 
-            string[] sArg0 = { "getLiveStreams", "teach_app" };
-            StringBuilder stream0 = new System.Text.StringBuilder(4096);
+            string[] sArg0 = { AdminService.GET_LIVE_STREAMS, "teach_app" };
+            StringBuilder stream0 = new StringBuilder(4096);
             IntPtr hConnInfo = ConnectFMSAdmin();
             if (hConnInfo == IntPtr.Zero) 
             {
@@ -175,7 +174,7 @@ namespace ImportStream
                 if (!GetStreamName(strStreams, out aStreamName, i))
                     break;
 
-                string[] sArg = { "getLiveStreamStats", "teach_app", aStreamName };
+                string[] sArg = { AdminService.GET_LIVE_STREAMSTATS, "teach_app", aStreamName };
                 StringBuilder stream = new StringBuilder(4096);
                 RtmpSDK.RtmpSDK_CallTwoway(hConnInfo, sArg, sArg.Length, stream, stream.Capacity);
                 string strOut = stream.ToString();
@@ -207,8 +206,8 @@ namespace ImportStream
                                         dataGridClassState.Rows[iRow].Cells[4].Value = nPublished;
                                     }
                                 }
-                                tnstream.ImageIndex = 0;
-                                tnclass.ImageIndex = 0;
+                                tnstream.ImageIndex = (int)TreeImgIndex.ImgOn;
+                                tnclass.ImageIndex = (int)TreeImgIndex.ImgOn;
                             }
                         }
                     }
@@ -621,7 +620,7 @@ namespace ImportStream
             {
                 lbMsg.Text = "";
                 player.Visible = false;
-                int nRet = PlaySDK_Ex.PlaySDK_Stop(m_hConnInfo);
+                PlaySDK_Ex.PlaySDK_Stop(m_hConnInfo);
             }
             catch (Exception ex)
             {
