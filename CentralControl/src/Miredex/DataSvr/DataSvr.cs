@@ -18,10 +18,8 @@ namespace Miredex.DataSvr
 
            //获取代理
         private Ice.ObjectPrx GetObjectPrx(string strInterfaceName) {
-            Ice.ObjectPrx objPrx = null;
-            string strObjPrx = "";
-            strObjPrx = strInterfaceName + ":tcp -h " + m_strIP + " -p 11131";
-            objPrx = m_ic.stringToProxy(strObjPrx);
+            string strObjPrx = strInterfaceName + ":tcp -h " + m_strIP + " -p 11131";
+            Ice.ObjectPrx objPrx = m_ic.stringToProxy(strObjPrx);
             objPrx = objPrx.ice_twoway().ice_timeout(N_TIME_OUT).ice_secure(false);
             return objPrx;
         }
@@ -107,23 +105,23 @@ namespace Miredex.DataSvr
         public int Fill(string strSql,ref DataTable dt)
         {
             dt = new DataTable();
-            string[][] m_strResultTable;
+            string[][] strResultTable;
             try
             {   
-                int nRes = m_dataSvrPrx.Fill(strSql, out m_strResultTable);
+                int nRes = m_dataSvrPrx.Fill(strSql, out strResultTable);
                 if (nRes > 0)
                 {
-                    for (int nCol = 0; nCol < m_strResultTable[0].Length; nCol++)
+                    for (int nCol = 0; nCol < strResultTable[0].Length; nCol++)
                     {
-                        dt.Columns.Add(m_strResultTable[0][nCol]);
+                        dt.Columns.Add(strResultTable[0][nCol]);
                     }
 
-                    for (int nRow = 1; nRow < m_strResultTable.Length; nRow++)
+                    for (int nRow = 1; nRow < strResultTable.Length; nRow++)
                     {
                         DataRow row = dt.NewRow();
-                        for (int nUnit = 0; nUnit < m_strResultTable[nRow].Length; nUnit++)
+                        for (int nUnit = 0; nUnit < strResultTable[nRow].Length; nUnit++)
                         {
-                            row[nUnit] = m_strResultTable[nRow][nUnit];
+                            row[nUnit] = strResultTable[nRow][nUnit];
                         }
                         dt.Rows.Add(row);
                     }
